@@ -120,9 +120,9 @@ namespace IxnoNia
             btnInstall.Enabled=false; btnInstall.Text="KURULUM YAPILIYOR...";
             // PerformInstall runs on a worker thread, so both callbacks marshal to the UI thread
             // with Invoke; touching the controls directly from the worker would throw. The
-            // completion handler sleeps 800 ms on the UI thread, so the finished status shows for
-            // that long, frozen, before the launcher opens and the process exits.
-            new Thread(()=>{Program.PerformInstall((pct,st)=>Invoke((MethodInvoker)delegate{progressBar.Value=pct;lblPercent.Text="%"+pct;lblStatus.Text=st;}),()=>Invoke((MethodInvoker)delegate{installDone=true;progressBar.Value=100;lblPercent.Text="%100";lblStatus.Text="Kurulum tamamlandı! DalteRio açılıyor...";btnInstall.Text="DALTERIO'Yİ AÇ  ▶";btnInstall.Enabled=true;Thread.Sleep(800);Program.LaunchAppAndExit();}));}).Start();
+            // completion handler paints the finished status with DoEvents, then sleeps 800 ms on the
+            // UI thread, so it shows for that long, frozen, before the launcher opens and the process exits.
+            new Thread(()=>{Program.PerformInstall((pct,st)=>Invoke((MethodInvoker)delegate{progressBar.Value=pct;lblPercent.Text="%"+pct;lblStatus.Text=st;}),()=>Invoke((MethodInvoker)delegate{installDone=true;progressBar.Value=100;lblPercent.Text="%100";lblStatus.Text="Kurulum tamamlandı! DalteRio açılıyor...";btnInstall.Text="DALTERIO'Yİ AÇ  ▶";btnInstall.Enabled=true;Application.DoEvents();Thread.Sleep(800);Program.LaunchAppAndExit();}));}).Start();
         }
     }
 }
