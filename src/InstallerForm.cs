@@ -62,7 +62,7 @@ namespace IxnoNia
             // This centers three 160-pixel cards with 10-pixel gaps in the 560-pixel width: (560 -
             // 500) / 2 = 30.
             int mw=160,mh=50,gap=10,mx=(560-(mw*3+gap*2))/2;
-            string[,] info={{"🎮  Fabric 1.21.4","En güncel altyapı"},{"⚡  Sodium FPS","Ultra akıcı deneyim"},{"🗺️  Xaero's Map","Canlı radar & harita"}};
+            string[,] info={{"🎮  Fabric 1.21.4","En güncel altyapı"},{"⚡  Sodium FPS","Ultra akıcı deneyim"},{"🗺️  Xaero's Map","Canlı radar && harita"}};
             for(int i=0;i<3;i++)
             {
                 var mp=new Panel{Location=new Point(mx+i*(mw+gap),ty),Size=new Size(mw,mh),BackColor=Theme.Stone700};
